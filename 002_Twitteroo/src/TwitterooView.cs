@@ -189,7 +189,7 @@ namespace ObraRo.Twitteroo {
 
               // Play sound
               if (Settings.Default.PlaySoundOnNewTweets)
-                Sound.Play(string.Format("{0}\\{1}", Application.StartupPath, "tweetalert.wav"));
+                Sound.Play(System.IO.Path.Combine(Application.StartupPath, "tweetalert.wav"));
             } else {
               notification.Dispose();
             }

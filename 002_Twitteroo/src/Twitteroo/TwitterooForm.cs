@@ -355,7 +355,8 @@ namespace ObraRo.Twitteroo
 
         private void TwitterooForm_SizeChanged(object sender, EventArgs e)
         {
-            _close.Location = new Point(this.Width - _close.Width - 3, 3);
+            if (_close != null)
+                _close.Location = new Point(this.Width - _close.Width - 3, 3);
         }
 
         #endregion
@@ -370,7 +371,10 @@ namespace ObraRo.Twitteroo
 
         protected override void OnResize(EventArgs e)
         {
-            this.Invalidate(this.Region, false);
+            if (this.Region != null)
+                this.Invalidate(this.Region, false);
+            else
+                this.Invalidate(false);
             base.OnResize(e);
 
         }

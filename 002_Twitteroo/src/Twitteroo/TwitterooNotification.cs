@@ -210,9 +210,9 @@ namespace ObraRo.Twitteroo
             | System.Windows.Forms.AnchorStyles.Right)));
             this.lblNewMessages.BackColor = System.Drawing.Color.Transparent;
             this.lblNewMessages.Font = new System.Drawing.Font("Microsoft Sans Serif", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblNewMessages.Location = new System.Drawing.Point(3, 24);
+            this.lblNewMessages.Location = new System.Drawing.Point(3, 21);
             this.lblNewMessages.Name = "lblNewMessages";
-            this.lblNewMessages.Size = new System.Drawing.Size(225, 20);
+            this.lblNewMessages.Size = new System.Drawing.Size(225, 23);
             this.lblNewMessages.TabIndex = 2;
             this.lblNewMessages.Text = "10 New Twitters";
             this.lblNewMessages.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;

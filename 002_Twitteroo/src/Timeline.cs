@@ -1,0 +1,9 @@
+namespace ObraRo.Twitteroo {
+  /// <summary>
+  /// The Twitter timelines that Twitteroo can show.
+  /// </summary>
+  public enum Timeline {
+    Friends,
+    Public
+  }
+}
