@@ -25,7 +25,9 @@ namespace ObraRo.Twitteroo.Tests {
       TwitterooView view = StartView();
       TwitterooNotification popup = WaitForPopup();
 
-      Assert.AreEqual(string.Format("{0} New Twitters", Listed(view).Length), Find<Label>(popup, "lblNewMessages").Text);
+      Label count = Find<Label>(popup, "lblNewMessages");
+      Assert.AreEqual(string.Format("{0} New Twitters", Listed(view).Length), count.Text);
+      Assert.GreaterOrEqual(count.Height, count.Font.Height, "the count must fit to be drawn");
       StringAssert.StartsWith("Sam Placeholder, Jamie Example", Find<Label>(popup, "lblUsers").Text);
       Assert.AreEqual(0.6, popup.Opacity, 0.01);
       Rectangle screen = Screen.PrimaryScreen.WorkingArea;

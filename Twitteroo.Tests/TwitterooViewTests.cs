@@ -20,6 +20,7 @@ namespace ObraRo.Twitteroo.Tests {
       }
 
       PictureBox close = Find<PictureBox>(view, "btnClose");
+      Assert.AreEqual(new Point(view.Width - 3 - close.Width, 3), close.Location);
       Raise(close, "OnMouseEnter", EventArgs.Empty);
       Assert.AreEqual(Resources.CloseOver.GetPixel(0, 0), ((Bitmap)close.Image).GetPixel(0, 0));
       Raise(close, "OnMouseLeave", EventArgs.Empty);

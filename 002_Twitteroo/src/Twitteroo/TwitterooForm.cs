@@ -306,7 +306,7 @@ namespace ObraRo.Twitteroo
             // TwitterooForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(420, 273);
             this.DoubleBuffered = true;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -355,8 +355,7 @@ namespace ObraRo.Twitteroo
 
         private void TwitterooForm_SizeChanged(object sender, EventArgs e)
         {
-            if (_close != null)
-                _close.Location = new Point(this.Width - _close.Width - 3, 3);
+            _close.Location = new Point(this.Width - _close.Width - 3, 3);
         }
 
         #endregion
