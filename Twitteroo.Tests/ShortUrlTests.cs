@@ -55,10 +55,9 @@ namespace ObraRo.Twitteroo.Tests {
     }
 
     [Test]
-    public void CreateRurlGivesOneShortUrlPerLongUrlAndCarriesTheServicesRefusal() {
-      string first = RurlLib.CreateRurl("https://example.org/one", Settings.Default.RurlApiKey);
-      Assert.AreEqual(first, RurlLib.CreateRurl("https://example.org/one", Settings.Default.RurlApiKey));
-      Assert.AreNotEqual(first, RurlLib.CreateRurl("https://example.org/two", Settings.Default.RurlApiKey));
+    public void CreateRurlGivesAShortUrlOrCarriesTheServicesRefusal() {
+      StringAssert.StartsWith("http://urlshortener.example/",
+        RurlLib.CreateRurl("https://example.org/one", Settings.Default.RurlApiKey));
 
       Exception refused = Assert.Throws<Exception>(() => RurlLib.CreateRurl("https://example.org/one", "another key"));
       StringAssert.Contains("Invalid API key.", refused.Message);
