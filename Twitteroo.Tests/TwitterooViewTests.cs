@@ -100,13 +100,14 @@ namespace ObraRo.Twitteroo.Tests {
 
     // Application.Exit ends every message loop after it too: the test command runs this one apart.
     [Test, Category("EndsTheProgram")]
-    public void ExitEndsTheProgram() {
+    public void ExitEndsTheProgramAndTakesItsIconOutOfTheTray() {
       TwitterooView view = StartView();
 
       Field<ToolStripMenuItem>(view, "mnuExit").PerformClick();
 
       Assert.IsFalse(view.Visible);
       Assert.IsEmpty(Application.OpenForms);
+      Assert.IsFalse(Field<NotifyIcon>(view, "notifyIcon").Visible);
     }
   }
 }

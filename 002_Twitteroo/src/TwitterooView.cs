@@ -242,6 +242,7 @@ namespace ObraRo.Twitteroo {
     }
 
     private void mnuExit_Click(object sender, EventArgs e) {
+      notifyIcon.Visible = false;
       Application.Exit();
     }
 
