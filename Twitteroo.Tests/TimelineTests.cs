@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -72,6 +73,27 @@ namespace ObraRo.Twitteroo.Tests {
     }
 
     [Test]
+    public void ALoadCancelledByANewSelectionCachesNoPicture() {
+      Post("sam");
+      Post("jamie");
+      TwitterooView view = StartView();
+      ListView list = Find<ListView>(view, "lstStatuses");
+      PictureBox picture = Find<PictureBox>(view, "pctLogo");
+      ListViewItem jamie = list.Items.Cast<ListViewItem>().First(row => row.Text == "jamie");
+      ListViewItem sam = list.Items.Cast<ListViewItem>().First(row => row.Text == "sam");
+      WaitFor(() => Field<ArrayList>(view, "_previousProfileIconCache").Count == 1);
+
+      sam.Selected = true;
+      Image loading = picture.Image;
+      Raise(picture, "OnLoadCompleted", new AsyncCompletedEventArgs(null, true, null));
+      WaitFor(() => picture.Image != loading);
+      jamie.Selected = true;
+      sam.Selected = true;
+
+      Assert.AreNotSame(loading, picture.Image);
+    }
+
+    [Test]
     public void PostingSendsTheStatusAndTheNextRefreshListsIt() {
       TwitterooView view = StartView();
       TextBox status = Find<TextBox>(view, "txtStatus");
@@ -95,6 +117,20 @@ namespace ObraRo.Twitteroo.Tests {
       Raise(view, "OnKeyDown", new KeyEventArgs(Keys.F5));
       WaitForRefresh(view);
       CollectionAssert.IsSubsetOf(new[] { "Posting with Ctrl+Enter", "Posting from the status box" }, Texts(view).Take(2).ToArray());
+    }
+
+    [Test]
+    public void AFailedPostKeepsTheTypedText() {
+      TwitterooView view = StartView();
+      TextBox status = Find<TextBox>(view, "txtStatus");
+      SaveAccount("alex", "wrong");
+
+      Raise(status, "OnEnter", EventArgs.Empty);
+      status.Text = "Not to be lost";
+      Find<Button>(view, "btnUpdate").PerformClick();
+      WaitFor(() => status.Enabled);
+
+      Assert.AreEqual("Not to be lost", status.Text);
     }
 
     [Test]

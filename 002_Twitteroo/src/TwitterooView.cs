@@ -125,12 +125,13 @@ namespace ObraRo.Twitteroo {
         RunWorkerCompletedEventArgs e) {
       if (e.Error == null && !e.Cancelled) {
         User statusResult = e.Result as User;
+
+        txtStatus.Text = WHAT_ARE_YOU_DOING;
+        txtStatus.ForeColor = Color.Gray;
       }
 
       btnUpdate.Enabled = true;
       txtStatus.Enabled = true;
-      txtStatus.Text = WHAT_ARE_YOU_DOING;
-      txtStatus.ForeColor = Color.Gray;
       toolTips.SetToolTip(pctRefresh, "Refresh");
       pctProcessing.Visible = false;
     }
@@ -257,6 +258,9 @@ namespace ObraRo.Twitteroo {
     }
 
     private void pctLogo_LoadCompleted(object sender, AsyncCompletedEventArgs e) {
+      if (e.Error != null || e.Cancelled)
+        return;
+
       if (_previousProfileIconCache.Count > 50) {
         ProfileCacheItem removeItem = _previousProfileIconCache[0] as ProfileCacheItem;
 

@@ -38,7 +38,7 @@ namespace ObraRo.Twitteroo
             //setup our own dragging
             if (m.Msg == WM_NCHITTEST)
             {
-                int lParam = m.LParam.ToInt32();
+                int lParam = (int)m.LParam.ToInt64();
                 short x = (short)(lParam >> 16);
                 short y = (short)(lParam);
                 Point pt = PointToClient(new Point((int)y, (int)x));
