@@ -5,10 +5,11 @@ set -e
 cd "$(dirname "$0")/.."
 xbuild /nologo /verbosity:quiet Twitteroo.Tests/Twitteroo.Tests.csproj
 PORT=${STUB_PORT:-8766}
-python3 stubs/server.py "$PORT" twitteroo-api-key 2>/dev/null &
-SERVER=$!
 export HOME=$(mktemp -d) http_proxy=http://127.0.0.1:$PORT/
 trap 'kill $SERVER; rm -rf "$HOME"' EXIT
+bash stubs/certificate.sh
+python3 stubs/server.py "$PORT" twitteroo-api-key bin/stubs/server.pem bin/stubs/server.key 2>/dev/null &
+SERVER=$!
 sleep 1
 # Started from Twitteroo.exe's folder, as the program is, for Application.StartupPath.
 ln -sf /usr/lib/nunit/nunit-console.exe bin/Debug/nunit-console.exe

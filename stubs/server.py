@@ -1,17 +1,20 @@
 #!/usr/bin/env python3
-"""Stand-in for two services that can't be reached here: the Twitter API of
-Twitteroo's time (http://twitter.com/statuses/...) and the URL-shortening
-service that RurlLib posts to (http://urlshortener.example/api/).
+"""Stand-in for two services that can't be reached here: the Twitter API
+(https://twitter.com/statuses/...) and the URL-shortening service that RurlLib
+posts to (https://urlshortener.example/api/).
 
 The program reaches it through the http_proxy environment variable, so its code
-keeps naming the real addresses. Accounts come from accounts.json beside this
-file; statuses and short URLs live in memory for as long as the server runs.
+keeps naming the real addresses: an https:// request opens a tunnel (CONNECT)
+in which the server answers over TLS with the certificate it is given; the
+APIs answer only there. Accounts come from accounts.json beside this file;
+statuses and short URLs live in memory for as long as the server runs.
 
-Usage: server.py PORT API_KEY   (listens on 127.0.0.1)
+Usage: server.py PORT API_KEY CERTIFICATE KEY   (listens on 127.0.0.1)
 """
 import base64
 import json
 import os
+import ssl
 import struct
 import sys
 import threading
@@ -71,6 +74,20 @@ def short_code(number):
 
 class Handler(BaseHTTPRequestHandler):
     api_key = ""
+    tls = None
+    tunnelled = False
+
+    def do_CONNECT(self):
+        """Opens the tunnel of an https:// request, then answers the requests inside it over TLS."""
+        self.send_response(200, "Connection established")
+        self.end_headers()
+        self.connection = self.tls.wrap_socket(self.connection, server_side=True)
+        self.tunnelled = True
+        self.rfile = self.connection.makefile("rb")
+        self.wfile = self.connection.makefile("wb")
+        self.close_connection = False
+        while not self.close_connection:
+            self.handle_one_request()
 
     def do_GET(self):
         self.route("GET")
@@ -87,7 +104,9 @@ class Handler(BaseHTTPRequestHandler):
             ("twitter.com", "POST", "/statuses/update.xml"): self.update,
             ("urlshortener.example", "POST", "/api/"): self.shorten,
         }
-        if (host, method, url.path) in routes:
+        if (host, method, url.path) in routes and not self.tunnelled:
+            self.reply(403, b"<hash><error>SSL is required</error></hash>")
+        elif (host, method, url.path) in routes:
             routes[(host, method, url.path)]()
         elif host == "twitter.com" and method == "GET" and url.path.startswith("/profile_images/"):
             self.reply(200, placeholder_png(url.path), "image/png")
@@ -178,4 +197,6 @@ class Handler(BaseHTTPRequestHandler):
 
 if __name__ == "__main__":
     Handler.api_key = sys.argv[2]
+    Handler.tls = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+    Handler.tls.load_cert_chain(sys.argv[3], sys.argv[4])
     ThreadingHTTPServer(("127.0.0.1", int(sys.argv[1])), Handler).serve_forever()

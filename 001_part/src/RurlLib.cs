@@ -9,7 +9,7 @@ namespace ObraRo.Rurl
 {
     public class RurlLib
     {
-        private static readonly string RURL_API_URL = "http://urlshortener.example/api/";
+        private static readonly string RURL_API_URL = "https://urlshortener.example/api/";
 
         public static string CreateRurl(string longUrl, string apiKey)
         {

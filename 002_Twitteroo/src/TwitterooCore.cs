@@ -11,7 +11,7 @@ namespace ObraRo.Twitteroo {
   /// with the account's HTTP Basic authentication.
   /// </summary>
   public class TwitterooCore {
-    private static readonly string TWITTER_API_URL = "http://twitter.com/";
+    private static readonly string TWITTER_API_URL = "https://twitter.com/";
 
     private string _username;
     private string _password;
