@@ -34,6 +34,7 @@ namespace ObraRo.Twitteroo.Tests {
       Settings.Default.Reload();
       Assert.AreNotEqual("jamie", Settings.Default.TwitterUsername);
       Assert.IsFalse(Settings.Default.TwitterPassword.Contains("jamie"));
+      Assert.AreNotEqual(Security.Encrypt("jamie", string.Empty), Settings.Default.TwitterUsername);
       Assert.AreEqual("jamie", Security.Decrypt(Settings.Default.TwitterUsername, string.Empty));
       Assert.AreEqual("jamie-secret", Security.Decrypt(Settings.Default.TwitterPassword, string.Empty));
       Assert.AreEqual(300000, Settings.Default.UpdateFrequency);
@@ -54,6 +55,16 @@ namespace ObraRo.Twitteroo.Tests {
         Assert.AreEqual("50%", Find<ComboBox>(settings, "ddlNotificationOpacity").Text);
         Assert.AreEqual("8 seconds", Find<ComboBox>(settings, "ddlNotificationLength").Text);
         Assert.AreEqual("Yes, please!", Find<ComboBox>(settings, "ddlPlaySound").Text);
+      }
+    }
+
+    [Test]
+    public void AnAccountSavedBeforeTheSaltWasStoredStillLoads() {
+      Settings.Default.TwitterUsername = "C9eEvpNjpri7JsMF2zsASA==";
+      Settings.Default.Save();
+
+      using (TwitterooSettings settings = Open()) {
+        Assert.AreEqual("alex", Find<TextBox>(settings, "txtUsername").Text);
       }
     }
 
