@@ -39,9 +39,9 @@ namespace ObraRo.Twitteroo
             if (m.Msg == WM_NCHITTEST)
             {
                 int lParam = (int)m.LParam.ToInt64();
-                short x = (short)(lParam >> 16);
-                short y = (short)(lParam);
-                Point pt = PointToClient(new Point((int)y, (int)x));
+                short y = (short)(lParam >> 16);
+                short x = (short)(lParam);
+                Point pt = PointToClient(new Point(x, y));
 
                 if (_disableResize == false && pt.Y > this.Height - MOUSEAWARE_BORDER_WIDTH_AT_CORNER && pt.X > this.Width - MOUSEAWARE_BORDER_WIDTH_AT_CORNER)//Bottom right
                 {
