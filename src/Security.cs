@@ -24,9 +24,7 @@ namespace ObraRo
 		cs.Write(clearData, 0, clearData.Length);
 		cs.Close();
 
-		byte[] encryptedData = ms.ToArray();
-
-		return encryptedData;
+		return ms.ToArray();
 	}
 
 	public static string Encrypt(string clearText, string Password) {
@@ -52,9 +50,7 @@ namespace ObraRo
 		cs.Write(cipherData, 0, cipherData.Length);
 		cs.Close();
 
-		byte[] decryptedData = ms.ToArray();
-
-		return decryptedData;
+		return ms.ToArray();
 	}
 
 	public static string Decrypt(string cipherText, string Password) {

@@ -76,7 +76,7 @@ namespace ObraRo.Twitteroo
             Properties.Settings.Default.Reload();
             this.DisableResize = true;
             this.TopMost = true;
-            this.Opacity = (double)Properties.Settings.Default.NotificationOpacity;
+            this.Opacity = Properties.Settings.Default.NotificationOpacity;
             _wait.Tick += new EventHandler(wait_Tick);
             _enterWait.Tick += new EventHandler(enterWait_Tick);
             _leaveWait.Tick += new EventHandler(leaveWait_Tick);

@@ -124,8 +124,6 @@ namespace ObraRo.Twitteroo {
     private void updateStatusBackgroundWorker_RunWorkerCompleted(object sender,
         RunWorkerCompletedEventArgs e) {
       if (e.Error == null && !e.Cancelled) {
-        User statusResult = e.Result as User;
-
         txtStatus.Text = WHAT_ARE_YOU_DOING;
         txtStatus.ForeColor = Color.Gray;
       }
@@ -203,7 +201,7 @@ namespace ObraRo.Twitteroo {
         }
       }
 
-      pctRefresh.Image = (Image)ObraRo.Twitteroo.Properties.Resources.Refresh;
+      pctRefresh.Image = ObraRo.Twitteroo.Properties.Resources.Refresh;
       pctRefresh.Cursor = Cursors.Hand;
       toolTips.SetToolTip(pctRefresh, "Refresh");
 
@@ -547,9 +545,7 @@ namespace ObraRo.Twitteroo {
       TwitterooCore twitterooCore = new TwitterooCore(Security.Decrypt(Settings.Default.TwitterUsername, string.Empty),
                                                       Security.Decrypt(Settings.Default.TwitterPassword, string.Empty));
 
-      User result = twitterooCore.ChangeStatus(txtStatus.Text);
-
-      return result;
+      return twitterooCore.ChangeStatus(txtStatus.Text);
     }
 
     private void RefreshStatuses(Users users) {
