@@ -109,8 +109,8 @@ namespace ObraRo.Twitteroo
         {
             Settings.Default.TwitterUsername = txtUsername.Text.Trim().Length > 0 ? Security.Encrypt(txtUsername.Text, _special) : string.Empty;
             Settings.Default.TwitterPassword = txtPassword.Text.Trim().Length > 0 ? Security.Encrypt(txtPassword.Text, _special) : string.Empty;
-            Settings.Default.UpdateFrequency = GetUpdateFrequencySeconds();
-            Settings.Default.ShowNotificationLength = GetShowNotificationSeconds();
+            Settings.Default.UpdateFrequency = GetUpdateFrequencyMilliseconds();
+            Settings.Default.ShowNotificationLength = GetShowNotificationMilliseconds();
             Settings.Default.NotificationOpacity = Convert.ToDouble(ddlNotificationOpacity.Text.Replace("%", string.Empty)) / 100.0;
             Settings.Default.ShowFriendsTimeline = GetShowTimeline();
             Settings.Default.MainTransparency = Convert.ToDouble(ddlMainTransparency.Text.Replace("%", string.Empty)) / 100.0;
@@ -146,10 +146,10 @@ namespace ObraRo.Twitteroo
         }
 
         /// <summary>
-        /// Gets the update frequency seconds.
+        /// Gets the update frequency milliseconds.
         /// </summary>
         /// <returns></returns>
-        private int GetUpdateFrequencySeconds()
+        private int GetUpdateFrequencyMilliseconds()
         {
             int updateFrequency = 60000;
 
@@ -223,38 +223,38 @@ namespace ObraRo.Twitteroo
         }
 
         /// <summary>
-        /// Gets the show notification seconds.
+        /// Gets the show notification milliseconds.
         /// </summary>
         /// <returns></returns>
-        private int GetShowNotificationSeconds()
+        private int GetShowNotificationMilliseconds()
         {
-            int ns = 1000;
+            int showNotificationLength = 1000;
 
             switch (ddlNotificationLength.Text.ToLower())
             {
                 case "1 second":
-                    ns = 1000;
+                    showNotificationLength = 1000;
                     break;
                 case "3 seconds":
-                    ns = 3000;
+                    showNotificationLength = 3000;
                     break;
                 case "5 seconds":
-                    ns = 5000;
+                    showNotificationLength = 5000;
                     break;
                 case "8 seconds":
-                    ns = 8000;
+                    showNotificationLength = 8000;
                     break;
                 case "10 seconds":
-                    ns = 10000;
+                    showNotificationLength = 10000;
                     break;
                 case "15 seconds":
-                    ns = 15000;
+                    showNotificationLength = 15000;
                     break;
                 default:
                     break;
             }
 
-            return ns;
+            return showNotificationLength;
         }
 
         /// <summary>
@@ -264,33 +264,33 @@ namespace ObraRo.Twitteroo
         /// <returns></returns>
         private string GetShowNotificationText(int value)
         {
-            string ns = "1 second";
+            string showNotificationLength = "1 second";
 
             switch (value)
             {
                 case 1000:
-                    ns = "1 second";
+                    showNotificationLength = "1 second";
                     break;
                 case 3000:
-                    ns = "3 seconds";
+                    showNotificationLength = "3 seconds";
                     break;
                 case 5000:
-                    ns = "5 seconds";
+                    showNotificationLength = "5 seconds";
                     break;
                 case 8000:
-                    ns = "8 seconds";
+                    showNotificationLength = "8 seconds";
                     break;
                 case 10000:
-                    ns = "10 seconds";
+                    showNotificationLength = "10 seconds";
                     break;
                 case 15000:
-                    ns = "15 seconds";
+                    showNotificationLength = "15 seconds";
                     break;
                 default:
                     break;
             }
 
-            return ns;
+            return showNotificationLength;
         }
 
         /// <summary>

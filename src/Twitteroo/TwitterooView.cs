@@ -519,7 +519,7 @@ namespace ObraRo.Twitteroo {
     }
 
     private Users GetTwitterUpdates(BackgroundWorker worker, DoWorkEventArgs e) {
-      Users streamObject = null;
+      Users users = null;
 
       if (worker.CancellationPending) {
         e.Cancel = true;
@@ -532,13 +532,13 @@ namespace ObraRo.Twitteroo {
           if (!Settings.Default.ShowFriendsTimeline)
             timeline = Timeline.Public;
 
-          streamObject = twitterooCore.GetTimeline(timeline);
+          users = twitterooCore.GetTimeline(timeline);
         } catch (Exception) {
           return null;
         }
       }
 
-      return streamObject;
+      return users;
     }
 
     private User UpdateTwitterStatus(BackgroundWorker worker, DoWorkEventArgs e) {
