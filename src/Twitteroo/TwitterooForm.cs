@@ -312,7 +312,7 @@ namespace ObraRo.Twitteroo
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "TwitterooForm";
             this.Text = "Twitteroo";
-            this.Paint += new System.Windows.Forms.PaintEventHandler(this.TwitterrooForm_Paint);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.TwitterooForm_Paint);
             this.SizeChanged += new System.EventHandler(this.TwitterooForm_SizeChanged);
             this.ResumeLayout(false);
         }
@@ -333,7 +333,7 @@ namespace ObraRo.Twitteroo
 
 
 
-        private void TwitterrooForm_Paint(object sender, PaintEventArgs e)
+        private void TwitterooForm_Paint(object sender, PaintEventArgs e)
         {
 
         }

@@ -10,7 +10,7 @@ using ObraRo.Twitteroo.Properties;
 namespace ObraRo.Twitteroo {
   public class TwitterooView : TwitterooForm {
     private BackgroundWorker _updateStatusBackgroundWorker;
-    private BackgroundWorker _refreshBackgrondWorker;
+    private BackgroundWorker _refreshBackgroundWorker;
     private User _currentUserStatus;
     private ArrayList _previousStatusesHash;
     private ArrayList _previousProfileIconCache;
@@ -90,7 +90,7 @@ namespace ObraRo.Twitteroo {
     }
 
     private void txtStatus_TextChanged(object sender, EventArgs e) {
-      UpdateCharactersavailable();
+      UpdateCharactersAvailable();
 
       btnUpdate.Enabled = !txtStatus.Text.Trim().Equals(WHAT_ARE_YOU_DOING)
         && txtStatus.Text.Trim().Length > 0;
@@ -141,10 +141,10 @@ namespace ObraRo.Twitteroo {
       e.Result = UpdateTwitterStatus(worker, e);
     }
 
-    private void refreshBackgrondWorker_ProgressChanged(object sender, ProgressChangedEventArgs e) {
+    private void refreshBackgroundWorker_ProgressChanged(object sender, ProgressChangedEventArgs e) {
     }
 
-    private void refreshBackgrondWorker_RunWorkerCompleted(object sender,
+    private void refreshBackgroundWorker_RunWorkerCompleted(object sender,
         RunWorkerCompletedEventArgs e) {
       if (e.Error == null && !e.Cancelled) {
         Users statusResults = e.Result as Users;
@@ -209,7 +209,7 @@ namespace ObraRo.Twitteroo {
       tmrAutoUpdate.Start();
     }
 
-    private void refreshBackgrondWorker_DoWork(object sender,
+    private void refreshBackgroundWorker_DoWork(object sender,
         DoWorkEventArgs e) {
       BackgroundWorker worker = sender as BackgroundWorker;
 
@@ -458,7 +458,7 @@ namespace ObraRo.Twitteroo {
           lstStatuses.Items.Add("Loading...");
         }
 
-        _refreshBackgrondWorker.RunWorkerAsync();
+        _refreshBackgroundWorker.RunWorkerAsync();
       }
     }
 
@@ -470,7 +470,7 @@ namespace ObraRo.Twitteroo {
       }
     }
 
-    private void UpdateCharactersavailable() {
+    private void UpdateCharactersAvailable() {
       if (txtStatus.Text.Equals(WHAT_ARE_YOU_DOING))
         lblRemaining.Text = string.Format("Characters Remaining: {0}", MAX_CHARACTERS);
       else
@@ -486,13 +486,13 @@ namespace ObraRo.Twitteroo {
       _updateStatusBackgroundWorker.ProgressChanged
         += new ProgressChangedEventHandler(updateStatusBackgroundWorker_ProgressChanged);
 
-      _refreshBackgrondWorker = new BackgroundWorker();
-      _refreshBackgrondWorker.DoWork
-        += new DoWorkEventHandler(refreshBackgrondWorker_DoWork);
-      _refreshBackgrondWorker.RunWorkerCompleted
-        += new RunWorkerCompletedEventHandler(refreshBackgrondWorker_RunWorkerCompleted);
-      _refreshBackgrondWorker.ProgressChanged
-        += new ProgressChangedEventHandler(refreshBackgrondWorker_ProgressChanged);
+      _refreshBackgroundWorker = new BackgroundWorker();
+      _refreshBackgroundWorker.DoWork
+        += new DoWorkEventHandler(refreshBackgroundWorker_DoWork);
+      _refreshBackgroundWorker.RunWorkerCompleted
+        += new RunWorkerCompletedEventHandler(refreshBackgroundWorker_RunWorkerCompleted);
+      _refreshBackgroundWorker.ProgressChanged
+        += new ProgressChangedEventHandler(refreshBackgroundWorker_ProgressChanged);
     }
 
     private void UpdateSettings() {
