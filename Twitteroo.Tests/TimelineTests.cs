@@ -111,7 +111,9 @@ namespace ObraRo.Twitteroo.Tests {
       Assert.AreEqual("What are you doing?", status.Text);
 
       status.Text = "Posting with Ctrl+Enter";
-      Raise(status, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.Return));
+      KeyEventArgs controlEnter = new KeyEventArgs(Keys.Control | Keys.Return);
+      Raise(status, "OnKeyDown", controlEnter);
+      Assert.IsTrue(controlEnter.Handled);
       WaitFor(() => status.Enabled);
 
       Raise(view, "OnKeyDown", new KeyEventArgs(Keys.F5));

@@ -366,6 +366,7 @@ namespace ObraRo.Twitteroo {
       if (e.Control && (e.KeyCode.Equals(Keys.A))) {
         txtStatus.SelectAll();
       } else if (e.Control && e.KeyCode == Keys.Return) {
+        e.SuppressKeyPress = true;
         ChangeStatus();
       } else if (e.KeyCode == Keys.F5) {
         RefreshStatusList();
