@@ -229,6 +229,7 @@ namespace ObraRo.Twitteroo
             }
             //Assign to this formthe path we carved out of the original image
             this.Region = new Region(gp);
+            gp.Dispose();
 
             //Assign our background bitmap to the form and cleanup our Graphics & Image resources.
             e.Graphics.DrawImageUnscaled(buffer, 0, 0, this.Width, this.Height);
@@ -236,6 +237,8 @@ namespace ObraRo.Twitteroo
             graphics = null;
             buffer.Dispose();
             buffer = null;
+
+            base.OnPaint(e);
         }
 
 

@@ -73,6 +73,10 @@ namespace ObraRo.Twitteroo
         public TwitterooNotification()
         {
             InitializeComponent();
+            components = new System.ComponentModel.Container();
+            components.Add(_enterWait);
+            components.Add(_wait);
+            components.Add(_leaveWait);
             Properties.Settings.Default.Reload();
             this.DisableResize = true;
             this.TopMost = true;

@@ -306,9 +306,9 @@ namespace ObraRo.Twitteroo {
           User userStatus = lstStatuses.SelectedItems[0].Tag as User;
           _currentUserStatus = userStatus;
 
-          toolTips.SetToolTip(pctBrowseTo, string.Format("Visit {0}", _currentUserStatus.Url));
-
           if (userStatus != null) {
+            toolTips.SetToolTip(pctBrowseTo, string.Format("Visit {0}", _currentUserStatus.Url));
+
             if (!FindProfileIconInCache(userStatus.Id)) {
               pctLogo.Image = ObraRo.Twitteroo.Properties.Resources.Loader;
               pctLogo.LoadAsync(_currentUserStatus.ProfileImageUrl);
@@ -546,7 +546,7 @@ namespace ObraRo.Twitteroo {
       TwitterooCore twitterooCore = new TwitterooCore(Security.Decrypt(Settings.Default.TwitterUsername, string.Empty),
                                                       Security.Decrypt(Settings.Default.TwitterPassword, string.Empty));
 
-      return twitterooCore.ChangeStatus(txtStatus.Text);
+      return twitterooCore.ChangeStatus((string)e.Argument);
     }
 
     private void RefreshStatuses(Users users) {
@@ -620,7 +620,7 @@ namespace ObraRo.Twitteroo {
         txtStatus.Enabled = false;
         pctProcessing.Visible = true;
 
-        _updateStatusBackgroundWorker.RunWorkerAsync();
+        _updateStatusBackgroundWorker.RunWorkerAsync(txtStatus.Text);
       }
     }
 
